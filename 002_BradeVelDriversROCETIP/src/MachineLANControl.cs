@@ -57,6 +57,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			m_XMLSettings = new XMLFile();
 			m_EXTFile     = new EXTFile();
 			m_EXTFile.m_ulMaxEXTFileSize = m_XMLSettings.m_ulMaxEXTFileSize;
+			ipControl.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txDestIpAddress_KeyPress);
 
 		}
 
@@ -823,7 +824,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				DDX_Combo(bSave, cbPlcSeries, "[node],model",
 					new string[] { "0", "1", "2", "3", "4" });
 				m_api["[node],model"] = orgModel;
-				
+				cbIOIFile.SelectedIndex = Array.IndexOf(sModel, orgModel);
 				AddSummary(lbIOIFile.Text, cbIOIFile.Text);
 			}
 			else

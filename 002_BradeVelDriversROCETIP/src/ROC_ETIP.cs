@@ -34,5 +34,16 @@ namespace BradeVel.Drivers.ROC_ETIP
 		public uint m_ulDimension2;
 		public string m_strName;
 	}
+	/// <summary>
+	/// Index of each basic type in the IOI data type list; LINT has no slot.
+	/// </summary>
+	public enum eDataType
+	{
+		INT		= IOIFile.IOI_DATA_TYPE_INT,
+		DINT	= IOIFile.IOI_DATA_TYPE_DINT,
+		SINT	= IOIFile.IOI_DATA_TYPE_SINT,
+		BIT		= IOIFile.IOI_DATA_TYPE_BOOL,
+		LINT	= -1
+	}
 	#endregion
 }
