@@ -53,7 +53,7 @@ namespace BradeVel.EditorHost
 			Form form = new Form();
 			form.Text = args[1] + " - " + args[2];
 			form.StartPosition = FormStartPosition.CenterScreen;
-			form.ClientSize = new System.Drawing.Size(ctl.Width + 16, ctl.Height + 56);
+			form.ClientSize = new System.Drawing.Size(Math.Max(ctl.Width, 200) + 16, ctl.Height + 56);
 			ctl.Location = new System.Drawing.Point(8, 8);
 			Button btOK = new Button();
 			btOK.Text = "OK";
