@@ -119,13 +119,15 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			NumericUpDown nu = ctl as NumericUpDown;
 			if (bSave)
+			{
 				m_api[strKey] = (nu != null) ? nu.Value.ToString() : ctl.Text;
-			else if (nu != null)
+				return;
+			}
+			if (nu != null)
 				nu.Value = decimal.Parse((string)m_api[strKey]);
 			else
 				ctl.Text = (string)m_api[strKey];
-			if (!bSave)
-				AddSummary(strKey, ctl);
+			AddSummary(strKey, ctl);
 		}
 
 		/// <summary>Stored as "1" (checked) or "0"</summary>

@@ -102,6 +102,10 @@ namespace BradeVel.Drivers.Tests
 			Assert.True(TestHost.Field<CheckBox>(page, "chEnableSlot").Checked);
 			TestHost.Field<NumericUpDown>(page, "udSlotNumber").Value = 7;
 			TestHost.Field<IPControl>(page, "ipControl").Text = "127.0.0.3";
+			// The address box takes digits and dots only
+			KeyPressEventArgs key = new KeyPressEventArgs('a');
+			TestHost.Raise(TestHost.Field<IPControl>(page, "ipControl").Controls[0], "OnKeyPress", key);
+			Assert.True(key.Handled);
 			Assert.Equal(0u, page.DoDataExchange(true));
 			Assert.Equal("7", api["[node],SlotNumber"]);
 			Assert.Equal("127.0.0.3", api["[node],IPAddress"]);
@@ -145,7 +149,7 @@ namespace BradeVel.Drivers.Tests
 			Ext(api, 5, "shared", 2);
 			MachineLANControl page = Page(api);
 
-			TestHost.Click(page.bnDefault);
+			TestHost.Raise(page.bnDefault, "OnClick", EventArgs.Empty);
 
 			Assert.Equal(0, TestHost.Field<ComboBox>(page, "cbPlcSeries").SelectedIndex);
 			Assert.Equal("0.0.0.0", TestHost.Field<IPControl>(page, "ipControl").Text);

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
 using BradeVel.Drivers.SIES7SIO;
@@ -93,8 +94,8 @@ namespace BradeVel.Drivers.Tests
 			MachineSIOControl node = Page<MachineSIOControl>(api, "guimachinesio");
 			SIES7SIO.PortSIOControl sio = Page<SIES7SIO.PortSIOControl>(api, "guiportsio");
 
-			TestHost.Click(node.bnDefault);
-			TestHost.Click(sio.ControlGet("bnDefault"));
+			TestHost.Raise(node.bnDefault, "OnClick", EventArgs.Empty);
+			TestHost.Raise(sio.ControlGet("bnDefault"), "OnClick", EventArgs.Empty);
 			node.DoDataExchange(true);
 			sio.DoDataExchange(true);
 

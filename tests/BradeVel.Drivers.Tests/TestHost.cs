@@ -47,9 +47,10 @@ namespace BradeVel.Drivers.Tests
 			obj.GetType().GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, new object[] { obj, EventArgs.Empty });
 		}
 
-		public static void Click(Control ctl)
+		/// <summary>Raises an event of a control, e.g. Raise(bn, "OnClick", EventArgs.Empty)</summary>
+		public static void Raise(Control ctl, string strOnEvent, EventArgs e)
 		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ctl, new object[] { EventArgs.Empty });
+			typeof(Control).GetMethod(strOnEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ctl, new object[] { e });
 		}
 	}
 }
