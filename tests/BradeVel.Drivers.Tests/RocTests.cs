@@ -49,6 +49,15 @@ namespace BradeVel.Drivers.Tests
 			return ext;
 		}
 
+		/// <summary>The IOI file of slot 4 in a new project's EXT file, read back</summary>
+		private static IOIFile ReadIOIFile(out EXTFile ext)
+		{
+			ext = Ext(TestHost.Settings(DRIVER), 4, "tags", 1);
+			IOIFile ioi = new IOIFile();
+			Assert.True(ioi.Initialize(ext, 4));
+			return ioi;
+		}
+
 		private static int UseCount(DriverAPI api, int Model)
 		{
 			EXTFile ext = new EXTFile();
@@ -161,9 +170,8 @@ namespace BradeVel.Drivers.Tests
 		[Fact]
 		public void IOIFile_ReadsAddsAndExpandsDataTypes()
 		{
-			EXTFile ext = Ext(TestHost.Settings(DRIVER), 4, "types", 1);
-			IOIFile ioi = new IOIFile();
-			Assert.True(ioi.Initialize(ext, 4));
+			EXTFile ext;
+			IOIFile ioi = ReadIOIFile(out ext);
 			Assert.Equal(9, ioi.m_DataTypeCount);
 			string strName;
 			Assert.True(ioi.GetDataType(5, out strName));
@@ -196,9 +204,8 @@ namespace BradeVel.Drivers.Tests
 		[Fact]
 		public void IOIFile_DeleteDataType_RenumbersTheLaterTypes()
 		{
-			EXTFile ext = Ext(TestHost.Settings(DRIVER), 4, "types", 1);
-			IOIFile ioi = new IOIFile();
-			ioi.Initialize(ext, 4);
+			EXTFile ext;
+			IOIFile ioi = ReadIOIFile(out ext);
 			bool bModified;
 			int Index;
 			ioi.AddDataType(new string[] { "Spare", "x", "INT" }, out bModified, out Index);
@@ -218,9 +225,8 @@ namespace BradeVel.Drivers.Tests
 		[Fact]
 		public void TagListEditor_SavesStructureTagsWithTheirMembers()
 		{
-			EXTFile ext = Ext(TestHost.Settings(DRIVER), 4, "tags", 1);
-			IOIFile ioi = new IOIFile();
-			ioi.Initialize(ext, 4);
+			EXTFile ext;
+			IOIFile ioi = ReadIOIFile(out ext);
 			bool bModified;
 			int MyType;
 			ioi.AddDataType(new string[] { "MyType", "a", "DINT", "b", "TIMER" }, out bModified, out MyType);
@@ -249,9 +255,8 @@ namespace BradeVel.Drivers.Tests
 		[Fact]
 		public void DataType_ExpandsStructureArraysAndKeepsStandardTypes()
 		{
-			EXTFile ext = Ext(TestHost.Settings(DRIVER), 4, "types", 1);
-			IOIFile ioi = new IOIFile();
-			ioi.Initialize(ext, 4);
+			EXTFile ext;
+			IOIFile ioi = ReadIOIFile(out ext);
 			DataType dlg = new DataType();
 			dlg.Initialize(ioi, ioi.m_IOIEntryList);
 			TestHost.Field<ComboBox>(dlg, "cbDataType").Text = "Pair";
