@@ -1,4 +1,6 @@
 using System;
+using System.Resources;
+using System.Reflection;
 
 namespace BradeVel.Drivers.ROC_ETIP
 {
@@ -37,6 +39,27 @@ namespace BradeVel.Drivers.ROC_ETIP
 				return null;
 
 			return ((MachineLANControl)this.NewGUI( DriverID, "guimachinesio")).GetSummary();
+		}
+
+		public override object GetPropertyName(uint DriverID)
+		{
+			return this.GetString("Name");
+		}
+
+		public override object GetPropertyMakerName(uint DriverID)
+		{
+			return this.GetString("MakerName");
+		}
+
+		/// <summary>
+		/// Read a text of the driver's String resources ("BradeVel.Drivers.ROC_ETIP.String")
+		/// </summary>
+		private string GetString(string strName)
+		{
+			string strRes = string.Format("{0}.String", this.GetType().Namespace);
+			ResourceManager resManager = new ResourceManager(strRes, Assembly.GetExecutingAssembly());
+
+			return resManager.GetString(strName);
 		}
 	}
 }

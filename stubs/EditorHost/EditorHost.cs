@@ -77,7 +77,7 @@ namespace BradeVel.EditorHost
 			form.Controls.Add(btOK);
 			form.Controls.Add(btCancel);
 			form.CancelButton = btCancel;
-			Application.Run(form);
+			form.ShowDialog();
 			return 0;
 		}
 	}

@@ -83,6 +83,8 @@ namespace BradeVel.Drivers.Tests
 			Assert.Contains("IP address: 127.0.0.2", strSummary);
 			Assert.Contains("Slot number: 3", strSummary);
 			Assert.Null(prop.GetPropertySummary(TestHost.ID, "[sio,summary]"));
+			Assert.Equal("EtherNet/IP (ETIP)", prop.GetPropertyName(TestHost.ID));
+			Assert.Equal("Rockwell Automation", prop.GetPropertyMakerName(TestHost.ID));
 		}
 
 		[Fact]
