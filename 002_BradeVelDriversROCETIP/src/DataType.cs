@@ -594,12 +594,12 @@ namespace BradeVel.Drivers.ROC_ETIP
 				stMember.m_strName = stMember.m_strName.Substring(0, iLeftBracketPos);
 				// 配列の要素数
 				while ((outIndex + 1 < stIOISubItems.Length) && 
-					(0 == string.Compare(stMember.m_strName, 0, stIOISubItems[outIndex + 1].m_strName, 0, iLeftBracketPos)))
+					(0 == string.Compare(stMember.m_strName + "[", 0, stIOISubItems[outIndex + 1].m_strName, 0, iLeftBracketPos + 1)))
 				{
 					outIndex++;
 				}
-				// Consecutive sub items whose names share the first iLeftBracketPos characters are
-				// merged into one member. outIndex is left on the last of them so the caller's
+				// Consecutive sub items whose names are the base name followed by '[' are merged
+				// into one member. outIndex is left on the last of them so the caller's
 				// loop skips the rest. Example: a[0]..a[4] gives Dimension0 5.
 				stMember.m_ulDimension0 = (uint)(outIndex - inIndex + 1);
 			}

@@ -666,9 +666,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             }
  			
-            // The name table is dropped here, so any use of m_TblDataTypes after this call and
-            // before Initialize would meet null.
-            m_TblDataTypes = null;
+            // The name table is emptied here, so that Initialize fills it again from the file data.
+            m_TblDataTypes = new Hashtable();
 			return true;
         }
 
@@ -915,7 +914,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 					MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 				// When the user agrees, the existing type is overwritten in its own slot and the
 				// type count stays the same. Other types that reference this slot keep pointing at
-				// it.
+				// it, and their totals follow the new definition below.
 				if(result == DialogResult.Yes)
 				{
 					NewDataTypeIndex = (int)(m_TblDataTypes[strDataType[0]]);
@@ -1025,6 +1024,19 @@ namespace BradeVel.Drivers.ROC_ETIP
 			//Sub Item Count
             stTempDataTypeList[NewDataTypeIndex].m_usThisNoOfSubItems = (ushort)iSubItemCount;
 
+			// Structures that hold a redefined type take its new total. The totals are summed again
+			// once for each type, which reaches the outermost holder at any depth.
+			for (int i_Pass = 0; bDataTypeModified && i_Pass < iDataTypeCount; i_Pass++)
+			{
+				for (int i_Data_Type = 0; i_Data_Type < iDataTypeCount; i_Data_Type++)
+				{
+					int iTotal = stTempDataTypeList[i_Data_Type].m_usThisNoOfSubItems;
+					foreach (IOISubItem stSubItem in stTempDataTypeList[i_Data_Type].m_stSubItems)
+						{ iTotal += stTempDataTypeList[stSubItem.m_usDataType].m_usTotalNoOfSubItems; }
+					stTempDataTypeList[i_Data_Type].m_usTotalNoOfSubItems = (ushort)iTotal;
+				}
+			}
+
             //fina to DataTypeTable
             m_TblDataTypes[strDataType[0]] = NewDataTypeIndex;
 
@@ -1046,47 +1058,56 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             // The dimensions are parsed from a suffix such as "SINT[82]" giving (82,0,0), or
             // "X[2,3,4]" giving (2,3,4). If the closing bracket is missing, the base name is
-            // returned with the dimensions parsed so far. Non-numeric text makes Convert throw.
-            if ((iPosition = strDataType.IndexOf('[')) != -1)
+            // returned with the dimensions parsed so far. A dimension that is no number, or too
+            // large for one, gives back the whole text with no dimensions, a name no data type has.
+            try
             {
-                strData = strDataType.Substring(0, iPosition);
-                string strDimension = strDataType.Substring(iPosition + 1);
-
-                if ((iPosition = strDimension.IndexOf(',')) == -1)
+                if ((iPosition = strDataType.IndexOf('[')) != -1)
                 {
-                    if ((iPosition = strDimension.IndexOf(']')) == -1)
-                        return strData;
-                    ulDim0 =
-						(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
-                }
-                else
-                {
-                    ulDim0 =
-						(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
-
-                    strDimension = strDimension.Substring(iPosition + 1);
+                    strData = strDataType.Substring(0, iPosition);
+                    string strDimension = strDataType.Substring(iPosition + 1);
 
                     if ((iPosition = strDimension.IndexOf(',')) == -1)
                     {
                         if ((iPosition = strDimension.IndexOf(']')) == -1)
                             return strData;
-                        ulDim1 =
+                        ulDim0 =
 							(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
                     }
                     else
                     {
-                        ulDim1 =
+                        ulDim0 =
 							(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
 
                         strDimension = strDimension.Substring(iPosition + 1);
 
-                        if ((iPosition = strDimension.IndexOf(']')) == -1)
-                            return strData;
+                        if ((iPosition = strDimension.IndexOf(',')) == -1)
+                        {
+                            if ((iPosition = strDimension.IndexOf(']')) == -1)
+                                return strData;
+                            ulDim1 =
+								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+                        }
+                        else
+                        {
+                            ulDim1 =
+								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
 
-                        ulDim2 =
-							(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+                            strDimension = strDimension.Substring(iPosition + 1);
+
+                            if ((iPosition = strDimension.IndexOf(']')) == -1)
+                                return strData;
+
+                            ulDim2 =
+								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+                        }
                     }
                 }
+            }
+            catch (Exception e) when (e is FormatException || e is OverflowException)
+            {
+                ulDim0 = ulDim1 = ulDim2 = 0;
+                return strDataType;
             }
             return strData;
         }

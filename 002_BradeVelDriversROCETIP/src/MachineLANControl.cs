@@ -554,6 +554,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 					m_CurrentCounter--;
 				}
 				SetEXTModelInfo(m_CurrentModel, m_CurrentIOIFileName, m_CurrentCounter);
+				// The node uses no file from here on; the reload sets the model
+				m_CurrentCounter = 0;
 			}
 			SetDefaultValue(true);
 		}
@@ -587,6 +589,9 @@ namespace BradeVel.Drivers.ROC_ETIP
 					m_CurrentCounter--;
 				}
 				SetEXTModelInfo(m_CurrentModel, m_CurrentIOIFileName, m_CurrentCounter);
+				// The node uses no file from here on, so it is released only once
+				m_CurrentModel   = cbPlcSeries.SelectedIndex;
+				m_CurrentCounter = 0;
 			}
 
 			if (cbPlcSeries.SelectedIndex == 2)
@@ -900,6 +905,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 						m_bRefreshIOIFile = false;
 					}
 				}
+				// The use of a file made by CreateNewIOIFile is counted by now
+				m_bNewIOIFile = false;
 			}
 			else
 			{
@@ -957,6 +964,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 					if (IOIFileName == cbIOIFile.Text)
 					{
 						m_NewModel = no;
+						// From here the chosen file's use is counted on saving, as for any file
+						m_bNewIOIFile = false;
 						break;
 					}
 				}

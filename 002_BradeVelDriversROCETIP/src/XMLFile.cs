@@ -36,7 +36,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			{
 				FileStream stream;
 				XmlSerializer serializer = new XmlSerializer(typeof(CEtherNetIPNativeSettings));
-				stream = new FileStream(xmlFileName, FileMode.Open);
+				stream = new FileStream(xmlFileName, FileMode.Open, FileAccess.Read);
 				CEtherNetIPNativeSettings iNP;
 				try
 				{

@@ -151,6 +151,15 @@ namespace BradeVel.Drivers.Tests
 			Assert.Equal("5", nodeB["[node],model"]);
 			Assert.Equal("SHARED", nodeB["[node],IOIFile"]);
 			Assert.Equal(2, UseCount(nodeB, 5));
+
+			// Switching on between built-in series releases the file no more
+			DriverAPI nodeC = TestHost.Settings(DRIVER, "[node]", "model=5", "IOIFile=SHARED");
+			Ext(nodeC, 5, "shared", 3);
+			MachineLANControl pageC = Page(nodeC);
+			TestHost.Field<ComboBox>(pageC, "cbPlcSeries").SelectedIndex = 0;
+			TestHost.Field<ComboBox>(pageC, "cbPlcSeries").SelectedIndex = 1;
+			Assert.Equal(0u, pageC.DoDataExchange(true));
+			Assert.Equal(2, UseCount(nodeC, 5));
 		}
 
 		[Fact]
@@ -201,6 +210,16 @@ namespace BradeVel.Drivers.Tests
 			uint ulDim0, ulDim1, ulDim2;
 			Assert.Equal("X", ioi.SplitDataType("X[2,3,4]", out ulDim0, out ulDim1, out ulDim2));
 			Assert.Equal(new uint[] { 2, 3, 4 }, new uint[] { ulDim0, ulDim1, ulDim2 });
+			// A dimension that is no number leaves a name that no data type has
+			Assert.Equal("DINT[x]", ioi.SplitDataType("DINT[x]", out ulDim0, out ulDim1, out ulDim2));
+			Assert.Equal(0u, ulDim0);
+
+			// The IOIFile that made a file can read one
+			IOIFile made = new IOIFile();
+			byte[] data;
+			made.CreateIOIFile(4, "FILE", 1, out data);
+			Assert.True(made.Initialize(ext, 4));
+			Assert.Equal(9, made.m_DataTypeCount);
 		}
 
 		[Fact]
@@ -264,15 +283,24 @@ namespace BradeVel.Drivers.Tests
 			TestHost.Field<ComboBox>(dlg, "cbDataType").Text = "Pair";
 			DataTable members = TestHost.Field<DataTable>(dlg, "m_DataTypeMembersTable");
 			members.Rows.Add("c", "COUNTER[2]");
+			members.Rows.Add("cx", "DINT");
 			members.Rows.Add("f", "BOOL[32]");
 
 			TestHost.Call(dlg, "btOK_Click");
 
 			IOIDataType pair = ioi.m_stDataTypeList[dlg.m_DataTypeIndex];
 			Assert.Equal("Pair", pair.m_strName);
-			Assert.Equal(new string[] { "c[0]", "c[1]", "f" }, Array.ConvertAll(pair.m_stSubItems, s => s.m_strName));
-			Assert.Equal(32u, pair.m_stSubItems[2].m_ulDimension0);
-			Assert.Equal(3 + 7 + 7, pair.m_usTotalNoOfSubItems);
+			Assert.Equal(new string[] { "c[0]", "c[1]", "cx", "f" }, Array.ConvertAll(pair.m_stSubItems, s => s.m_strName));
+			Assert.Equal(32u, pair.m_stSubItems[3].m_ulDimension0);
+			Assert.Equal(4 + 7 + 7, pair.m_usTotalNoOfSubItems);
+
+			// Shown again, the expanded array is one member, and the member after it stays
+			DataType view = new DataType();
+			view.Initialize(ioi, ioi.m_IOIEntryList);
+			TestHost.Call(view, "DataType_Load");
+			TestHost.Field<ComboBox>(view, "cbDataType").SelectedIndex = dlg.m_DataTypeIndex;
+			DataTable shown = TestHost.Field<DataTable>(view, "m_DataTypeMembersTable");
+			Assert.Equal(new string[] { "c COUNTER[2]", "cx DINT", "f BOOL[32]" }, Array.ConvertAll(shown.Select(), r => r["Name"] + " " + r["Data Type"]));
 
 			// A standard type is never deleted
 			DataType standard = new DataType();
@@ -366,6 +394,11 @@ namespace BradeVel.Drivers.Tests
 			{
 				File.WriteAllText(strXml, "<EtherNetIPNativeSettings><MaxTagCount>100</MaxTagCount><MaxEXTFileSize>5</MaxEXTFileSize></EtherNetIPNativeSettings>");
 				Assert.Equal(100, new XMLFile().m_MaxTagCount);
+				// Also while another program has it open and lets others only read it
+				using (new FileStream(strXml, FileMode.Open, FileAccess.Read, FileShare.Read))
+				{
+					Assert.Equal(100, new XMLFile().m_MaxTagCount);
+				}
 				Assert.Equal(5u * 1024, TestHost.Field<EXTFile>(new MachineLANControl(), "m_EXTFile").m_ulMaxEXTFileSize);
 
 				File.WriteAllText(strXml, "<EtherNetIPNativeSettings><MaxTagCount>0</MaxTagCount><MaxEXTFileSize>2000</MaxEXTFileSize></EtherNetIPNativeSettings>");
