@@ -47,6 +47,7 @@ namespace BradeVel.Drivers.SIES7SIO
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			bool bNotify = disposing && !IsDisposed;
 			if( disposing )
 			{
 				if(components != null)
@@ -55,11 +56,12 @@ namespace BradeVel.Drivers.SIES7SIO
 				}
 			}
 
-			// The closed notification runs on every Dispose call, whether disposing is true or
-			// false, and after base cleanup.
+			// The closed notification runs once, on the first Dispose call with disposing true
+			// (never from the finalizer), and after base cleanup.
 			base.Dispose( disposing );
 			// Notify closed event handler
-			this.PerformClosed( this, new System.EventArgs());
+			if (bNotify)
+				this.PerformClosed( this, new System.EventArgs());
 		}
 		#region Windows Form Designer generated code
 		/// <summary>

@@ -62,15 +62,17 @@ namespace BradeVel.Drivers.ROC_ETIP
 		}
 
 		 protected override void Dispose (bool disposing) {
+			 bool bNotify = disposing && !IsDisposed;
 			 if (disposing && components != null)
 			 {
 				components.Dispose();
 			 }
 			 base.Dispose (disposing);
 
-			 // Raised after base disposal, so handlers must not touch this control's child
-			 // controls.
-			 PerformClosed(this, new EventArgs());
+			 // Raised once, after base disposal, and never from the finalizer, so handlers must
+			 // not touch this control's child controls.
+			 if (bNotify)
+				 PerformClosed(this, new EventArgs());
 		 }
 	
 
