@@ -189,7 +189,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			this.cbDataType.TabIndex = ((int)(resources.GetObject("cbDataType.TabIndex")));
 			this.cbDataType.Text = resources.GetString("cbDataType.Text");
 			this.cbDataType.Visible = ((bool)(resources.GetObject("cbDataType.Visible")));
-			this.cbDataType.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbDataTypeName_KeyPress);
+			this.cbDataType.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbDataType_KeyPress);
 			this.cbDataType.SelectedIndexChanged += new System.EventHandler(this.cbDataType_SelectedIndexChanged);
 			// 
 			// btCancel
@@ -329,7 +329,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		}
 		#endregion
 
-		private void tbDataTypeName_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void cbDataType_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// 制御文字、英数と「_」と「:」以外の文字が入力されたときはハンドルする（不正な文字入力として処理する）
 			if (!char.IsControl(e.KeyChar) && !char.IsLetterOrDigit(e.KeyChar) && e.KeyChar != '_' && e.KeyChar != ':')

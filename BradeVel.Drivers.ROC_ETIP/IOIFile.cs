@@ -223,8 +223,8 @@ namespace BradeVel.Drivers.ROC_ETIP
             m_chIOIFileName = new char[IOI_FILENAME_MAX];
 
             // Messages come from the "String" resource in this class's namespace.
-            string RESOURCE_NAME = string.Format("{0}.String", this.GetType().Namespace);
-            m_rmString = new ResourceManager(RESOURCE_NAME, Assembly.GetExecutingAssembly());
+            string strResource = string.Format("{0}.String", this.GetType().Namespace);
+            m_rmString = new ResourceManager(strResource, Assembly.GetExecutingAssembly());
         }
 
         #region Public Functions
@@ -684,14 +684,13 @@ namespace BradeVel.Drivers.ROC_ETIP
 			//calculate the extended file size
             m_IOIEntryCount = IOIEntryList.Length;
             byte[] data;
-			// Despite the name, this counts every data type, both built-in and user-defined.
-			ushort	iStandardDataTypeCount = (ushort)m_stDataTypeList.Length;
+			ushort	iDataTypeCount = (ushort)m_stDataTypeList.Length;
 
             ushort iSubItemCount = 0;
-            for (int i_Standard_Data_Type = 0; i_Standard_Data_Type < iStandardDataTypeCount; i_Standard_Data_Type++)
+            for (int i_Data_Type = 0; i_Data_Type < iDataTypeCount; i_Data_Type++)
             {
                 iSubItemCount +=
-                    m_stDataTypeList[i_Standard_Data_Type].m_usThisNoOfSubItems;
+                    m_stDataTypeList[i_Data_Type].m_usThisNoOfSubItems;
             }
             // calculate the File Header Size
 			ushort[]		iTagNameLength = new ushort[m_IOIEntryCount];
@@ -711,7 +710,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             }
 
             uint	iDataTypeDescriptionSize = 
-                (uint)(iStandardDataTypeCount * IOI_DATA_TYPE_SIZE + 
+                (uint)(iDataTypeCount * IOI_DATA_TYPE_SIZE + 
 						iSubItemCount * IOI_DATA_TYPE_SUB_ITEM_SIZE);
             uint	iEntryTableSize = (uint)(IOI_ENTRY_SIZE * m_IOIEntryCount);
             uint	iIOISize = (uint)(IOI_DATA_TYPE_BASE +	//Header
@@ -754,7 +753,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             BitConverter.GetBytes(m_IOIEntryCount).CopyTo(data, IOI_HEADER_ENTRY_COUNT_OFFSET);
 
 			//6.copy the number of Data Types
-			BitConverter.GetBytes(iStandardDataTypeCount).CopyTo(data, IOI_HEADER_DATA_COUNT_OFFSET);
+			BitConverter.GetBytes(iDataTypeCount).CopyTo(data, IOI_HEADER_DATA_COUNT_OFFSET);
 
 			//7.copy the Data Type Description Size
             BitConverter.GetBytes(iDataTypeDescriptionSize).CopyTo(data, IOI_HEADER_DATA_SIZE_OFFSET);
@@ -767,7 +766,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             int     j;
 			char[]	chSubItemName;
 			
-            for (int iTypeIndex = 0; iTypeIndex < iStandardDataTypeCount; iTypeIndex++)
+            for (int iTypeIndex = 0; iTypeIndex < iDataTypeCount; iTypeIndex++)
             {
 				//calculate the number of Sub Items
                 iThisNoOfSubItems = m_stDataTypeList[iTypeIndex].m_usThisNoOfSubItems;
@@ -791,7 +790,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			uint	ulDim1;
 			uint	ulDim2;
 
-			for (int iTypeIndex = 0; iTypeIndex < iStandardDataTypeCount; iTypeIndex++)
+			for (int iTypeIndex = 0; iTypeIndex < iDataTypeCount; iTypeIndex++)
             {
 				ulDim0 = 0;ulDim1 = 0;ulDim2 = 0;
 				iThisNoOfSubItems = m_stDataTypeList[iTypeIndex].m_usThisNoOfSubItems;

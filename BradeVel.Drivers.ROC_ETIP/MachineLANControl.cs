@@ -28,7 +28,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		private System.Windows.Forms.Button btIOIFileEdit;
 		private System.ComponentModel.IContainer components = null;
 
-		private System.Resources.ResourceManager	m_MyrmString;
+		private System.Resources.ResourceManager	m_rmString;
 		private EXTFile m_EXTFile;
 		private XMLFile	m_XMLSettings;
 		private int		m_CurrentModel			= 0;
@@ -51,13 +51,13 @@ namespace BradeVel.Drivers.ROC_ETIP
 			m_TitleTbl["[node],SlotNumber"]	= lbSlotNumber.Text;
 			m_TitleTbl["[node],IOIFile"]		= lbIOIFile.Text;
 
-			String	strMessagesAssemblyName	= GetType().Namespace + ".String";
-			m_MyrmString = new ResourceManager(strMessagesAssemblyName, System.Reflection.Assembly.GetExecutingAssembly());
+			String	strResource	= GetType().Namespace + ".String";
+			m_rmString = new ResourceManager(strResource, System.Reflection.Assembly.GetExecutingAssembly());
 
 			m_XMLSettings = new XMLFile();
 			m_EXTFile     = new EXTFile();
 			m_EXTFile.m_ulMaxEXTFileSize = m_XMLSettings.m_ulMaxEXTFileSize;
-			ipControl.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txDestIpAddress_KeyPress);
+			ipControl.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ipControl_KeyPress);
 
 		}
 
@@ -359,7 +359,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			this.btIOIFileNew.Text = resources.GetString("btIOIFileNew.Text");
 			this.btIOIFileNew.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("btIOIFileNew.TextAlign")));
 			this.btIOIFileNew.Visible = ((bool)(resources.GetObject("btIOIFileNew.Visible")));
-			this.btIOIFileNew.Click += new System.EventHandler(this.btFileBrowse_Click);
+			this.btIOIFileNew.Click += new System.EventHandler(this.btIOIFileNew_Click);
 			// 
 			// btIOIFileEdit
 			// 
@@ -406,7 +406,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			this.cbIOIFile.TabIndex = ((int)(resources.GetObject("cbIOIFile.TabIndex")));
 			this.cbIOIFile.Text = resources.GetString("cbIOIFile.Text");
 			this.cbIOIFile.Visible = ((bool)(resources.GetObject("cbIOIFile.Visible")));
-			this.cbIOIFile.Leave += new System.EventHandler(this.cbIOIFile_SelectedValueChanged);
+			this.cbIOIFile.Leave += new System.EventHandler(this.cbIOIFile_Leave);
 			// 
 			// lbIOIFile
 			// 
@@ -562,7 +562,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			SetDefaultValue(true);
 		}
 
-		private void txDestIpAddress_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void ipControl_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Lets through digits, the dot and backspace only.
 			if ((e.KeyChar < (char)0x30 || e.KeyChar > (char)0x39) && e.KeyChar != 0x2e && e.KeyChar != 0x08)
@@ -645,7 +645,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				LoadIOIFileList();
 				if (cbIOIFile.Items.Count == 0)
 				{
-					MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_NO_IOI_FILE"), m_MyrmString.GetString("IOI_TITLE_NO_IOI_FILE"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_NO_IOI_FILE"), m_rmString.GetString("IOI_TITLE_NO_IOI_FILE"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					cbIOIFile.Focus();
 				}
 				else
@@ -699,7 +699,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			}
 		}
 
-		private void btFileBrowse_Click(object sender, System.EventArgs e)
+		private void btIOIFileNew_Click(object sender, System.EventArgs e)
 		{
 			// A name is rejected when it has leading or trailing blanks, is empty, or is longer
 			// than EDIT_EXT_FILE_NAME_MAX (32) characters.
@@ -707,7 +707,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				0 == cbIOIFile.Text.Length ||
 				cbIOIFile.Text.Length > EDIT_EXT_FILE_NAME_MAX)
 			{
-				MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_MyrmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_rmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 
@@ -726,7 +726,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			// Names must be unique among the existing files.
 			if (bFindFileList)
 			{
-				MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_FILE_NAME_EXISTS"), m_MyrmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_FILE_NAME_EXISTS"), m_rmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
 
@@ -803,7 +803,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 
 			if (ComboCount == 0)
 			{
-				MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_MyrmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_rmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				cbIOIFile.Focus();
 				return 0xFFFFFFFF;
 			}
@@ -847,7 +847,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 					0 == cbIOIFile.Text.Length ||
 					cbIOIFile.Text.Length > EDIT_EXT_FILE_NAME_MAX)
 				{
-					MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_MyrmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_FILE_NAME_TOO_LONG"), m_rmString.GetString("IOI_TITLE_FILE_NAME_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					cbIOIFile.Focus();
 					return 0xFFFFFFFF;
 				}
@@ -864,8 +864,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 							// confirmation
 							string		message;
 							DialogResult result;
-							message = m_MyrmString.GetString("IOI_MSG_DELETE_FILE") + m_CurrentIOIFileName;
-							result  = MessageBox.Show(FindForm(), message, m_MyrmString.GetString("IOI_TITLE_DELETE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+							message = m_rmString.GetString("IOI_MSG_DELETE_FILE") + m_CurrentIOIFileName;
+							result  = MessageBox.Show(FindForm(), message, m_rmString.GetString("IOI_TITLE_DELETE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 							if (result == DialogResult.No)
 							{
 								cbIOIFile.SelectedItem = m_CurrentIOIFileName;
@@ -937,7 +937,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		/// Runs when focus leaves the file combo. A name already in the list selects its slot; a
 		/// new name is treated like the New button.
 		/// </summary>
-		private void cbIOIFile_SelectedValueChanged(object sender, System.EventArgs e)
+		private void cbIOIFile_Leave(object sender, System.EventArgs e)
 		{
 			if (cbIOIFile.Text == "")
 			{
@@ -974,7 +974,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			}
 			else
 			{
-				btFileBrowse_Click(this, e);
+				btIOIFileNew_Click(this, e);
 			}
 		}
 
@@ -996,7 +996,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 				{
 					bError = true;
 
-					DialogResult	dlgResult = MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_CREATE_FILE"), m_MyrmString.GetString("IOI_TITLE_CREATE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+					DialogResult	dlgResult = MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_CREATE_FILE"), m_rmString.GetString("IOI_TITLE_CREATE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 					if (dlgResult == DialogResult.Yes)
 					{
 						if (m_CurrentModel >= 4)
@@ -1045,7 +1045,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			// bError stays false only when every slot from 4 to 35 is in use.
 			if (!bError)
 			{
-				MessageBox.Show(FindForm(), m_MyrmString.GetString("IOI_MSG_TOO_MANY_FILES"), m_MyrmString.GetString("IOI_TITLE_TOO_MANY_FILES"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(FindForm(), m_rmString.GetString("IOI_MSG_TOO_MANY_FILES"), m_rmString.GetString("IOI_TITLE_TOO_MANY_FILES"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				cbIOIFile.SelectedIndex = 0;
 
 				return (false);
@@ -1076,8 +1076,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 		{
 			string	message;
 			DialogResult result;
-			message = m_MyrmString.GetString("IOI_MSG_DELETE_FILE") + IOIFileName;
-			result  = MessageBox.Show(FindForm(), message, m_MyrmString.GetString("IOI_TITLE_DELETE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+			message = m_rmString.GetString("IOI_MSG_DELETE_FILE") + IOIFileName;
+			result  = MessageBox.Show(FindForm(), message, m_rmString.GetString("IOI_TITLE_DELETE_FILE"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 			if (result == DialogResult.No)
 			{
 				return (false);
