@@ -506,8 +506,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 					{
 						strExpandedStructureElements[i1 + k] = strStructureElements[(strStructureElements.Length - i2) + k];
 					}
-					strStructureElements = null;
-					strStructureElements = (string[])strExpandedStructureElements.Clone();
+					strStructureElements = strExpandedStructureElements;
 					// 展開によって増えた要素数を保存
 					iExpandedDimension0Count += (int)Dimension0Size - 1;
 				}

@@ -732,10 +732,10 @@ namespace BradeVel.Drivers.ROC_ETIP
 
             //first copy the header
 			//1.Copy model
-            BitConverter.GetBytes(m_usModel).CopyTo(data, 0);
+            BitConverter.GetBytes(m_usModel).CopyTo(data, IOI_HEADER_MODEL_OFFSET);
 
 			//2.Copy counter
-            BitConverter.GetBytes(m_usCounter).CopyTo(data, 2);
+            BitConverter.GetBytes(m_usCounter).CopyTo(data, IOI_HEADER_COUNTER_OFFSET);
 
 			//3.Copy Name
             for (int i_Index = 0; i_Index < m_chIOIFileName.Length; i_Index++)
@@ -1040,8 +1040,7 @@ namespace BradeVel.Drivers.ROC_ETIP
             m_TblDataTypes[strDataType[0]] = NewDataTypeIndex;
 
             //save the temp m_stDataTypeList
-            m_stDataTypeList = null;
-            m_stDataTypeList = (IOIDataType[])stTempDataTypeList.Clone();
+            m_stDataTypeList = stTempDataTypeList;
             m_DataTypeCount = iDataTypeCount;
 			
 			return true;
@@ -1071,12 +1070,12 @@ namespace BradeVel.Drivers.ROC_ETIP
                         if ((iPosition = strDimension.IndexOf(']')) == -1)
                             return strData;
                         ulDim0 =
-							(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+							Convert.ToUInt32(strDimension.Substring(0, iPosition));
                     }
                     else
                     {
                         ulDim0 =
-							(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+							Convert.ToUInt32(strDimension.Substring(0, iPosition));
 
                         strDimension = strDimension.Substring(iPosition + 1);
 
@@ -1085,12 +1084,12 @@ namespace BradeVel.Drivers.ROC_ETIP
                             if ((iPosition = strDimension.IndexOf(']')) == -1)
                                 return strData;
                             ulDim1 =
-								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+								Convert.ToUInt32(strDimension.Substring(0, iPosition));
                         }
                         else
                         {
                             ulDim1 =
-								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+								Convert.ToUInt32(strDimension.Substring(0, iPosition));
 
                             strDimension = strDimension.Substring(iPosition + 1);
 
@@ -1098,7 +1097,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                                 return strData;
 
                             ulDim2 =
-								(uint)Convert.ToUInt32(strDimension.Substring(0, iPosition));
+								Convert.ToUInt32(strDimension.Substring(0, iPosition));
                         }
                     }
                 }
@@ -1121,31 +1120,28 @@ namespace BradeVel.Drivers.ROC_ETIP
 		public IOIEntry[] GetSubItemEntryList(IOIEntry stIOIEntry)
 		{
 			//The TotalCount
-            int iSubItemCount = m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_usTotalNoOfSubItems;
+            int iSubItemCount = m_stDataTypeList[stIOIEntry.m_usDataType].m_usTotalNoOfSubItems;
 
 			//get the Sub Item entrylist
 			IOIEntry[]	tempCreateIOIEntryList  = new IOIEntry[iSubItemCount];
 			int i = 0, iIndex = 0;
 
-			for ( i = 0; i < m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_usThisNoOfSubItems; i++)
+			for ( i = 0; i < m_stDataTypeList[stIOIEntry.m_usDataType].m_usThisNoOfSubItems; i++)
 			{
-				tempCreateIOIEntryList[iIndex].m_strTagName =m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_stSubItems[i].m_strName;
-				tempCreateIOIEntryList[iIndex].m_ulDimension0 = m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension0;
-				tempCreateIOIEntryList[iIndex].m_ulDimension1 = m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension1;
-				tempCreateIOIEntryList[iIndex].m_ulDimension2 = m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension2;
-				tempCreateIOIEntryList[iIndex].m_usDataType   = m_stDataTypeList[(int)stIOIEntry.m_usDataType].m_stSubItems[i].m_usDataType;
+				tempCreateIOIEntryList[iIndex].m_strTagName =m_stDataTypeList[stIOIEntry.m_usDataType].m_stSubItems[i].m_strName;
+				tempCreateIOIEntryList[iIndex].m_ulDimension0 = m_stDataTypeList[stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension0;
+				tempCreateIOIEntryList[iIndex].m_ulDimension1 = m_stDataTypeList[stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension1;
+				tempCreateIOIEntryList[iIndex].m_ulDimension2 = m_stDataTypeList[stIOIEntry.m_usDataType].m_stSubItems[i].m_ulDimension2;
+				tempCreateIOIEntryList[iIndex].m_usDataType   = m_stDataTypeList[stIOIEntry.m_usDataType].m_stSubItems[i].m_usDataType;
 				// Each level of nesting adds one to the layer. For example, a TIMER member of a
 				// layer-0 tag gets layer 1 and its DINT members get layer 2.
 				tempCreateIOIEntryList[iIndex].m_usLayer      = (ushort)(stIOIEntry.m_usLayer+1);
 
 				//Has sub item or not
-                if (m_stDataTypeList[(int)tempCreateIOIEntryList[iIndex].m_usDataType].m_usThisNoOfSubItems != 0)
+                if (m_stDataTypeList[tempCreateIOIEntryList[iIndex].m_usDataType].m_usThisNoOfSubItems != 0)
 				{
 					tempCreateIOIEntryList[iIndex].m_usDeviceCode = 0xffff;
-					// This array is replaced straight away by the result of the recursive call,
-					// which already sizes its own array from the sub-type's total count.
-					IOIEntry[]	tempSubIOIEntryList = new IOIEntry[iSubItemCount];
-					tempSubIOIEntryList = GetSubItemEntryList(tempCreateIOIEntryList[iIndex]);
+					IOIEntry[]	tempSubIOIEntryList = GetSubItemEntryList(tempCreateIOIEntryList[iIndex]);
 					iIndex++;
 					// The child list is copied right after its parent, so the parent's total count
 					// must equal the sum of its direct and nested sub-items, or the copy overruns
@@ -1310,8 +1306,7 @@ namespace BradeVel.Drivers.ROC_ETIP
                 }
                 j++;
             }
-            m_stDataTypeList = null;
-            m_stDataTypeList = (IOIDataType[])newDataTypeList.Clone();
+            m_stDataTypeList = newDataTypeList;
 
             return true;
         }

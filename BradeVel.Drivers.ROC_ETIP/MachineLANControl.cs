@@ -508,7 +508,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 			{
 				// Loads the shared definition file before the model is read, because the slot
 				// lookups below read from it.
-				m_EXTFile.LoadEXTFile(m_api, 35);
+				m_EXTFile.LoadEXTFile(m_api, EXTFile.MODEL_MAX);
 				string	strMdl = (string)m_api["[node],model"];
 				m_CurrentModel = Int32.Parse(strMdl);
 				m_NewModel     = m_CurrentModel;
@@ -526,13 +526,10 @@ namespace BradeVel.Drivers.ROC_ETIP
 
 			DDX_Check(bSave, chEnableSlot,"[node],EnableSlot");
 
-			// Get the control
-			NumericUpDown	nudSlotNumber = (NumericUpDown)ControlGet("udSlotNumber");
-
 			// Check if we are clearing or saving to driver, we need to check the control values
-			if (!bSave || ((nudSlotNumber.Value >= 0) && (nudSlotNumber.Value <= 20)))
+			if (!bSave || ((udSlotNumber.Value >= 0) && (udSlotNumber.Value <= 20)))
 			{
-				DDX_Text(bSave, nudSlotNumber, "[node],SlotNumber");
+				DDX_Text(bSave, udSlotNumber, "[node],SlotNumber");
 			}
 
 			return 0;

@@ -1,6 +1,5 @@
 namespace BradeVel.Drivers.ROC_ETIP
 {
-	#region Project library code.
 	public struct IOIEntry
 	{
 		public ushort m_usDeviceCode;
@@ -45,5 +44,4 @@ namespace BradeVel.Drivers.ROC_ETIP
 		BIT		= IOIFile.IOI_DATA_TYPE_BOOL,
 		LINT	= -1
 	}
-	#endregion
 }

@@ -21,7 +21,7 @@ namespace BradeVel.Drivers.ROC_ETIP
 		{
 			m_MaxTagCount       = TAG_COUNT_DEFAULT;
 			// Default is 524288 bytes until the settings file overrides it.
-			m_ulMaxEXTFileSize  = 0x08 * 1024 * 64;		// 512 kbytes, max EXT file size
+			m_ulMaxEXTFileSize  = 512 * 1024;		// 512 kbytes, max EXT file size
 
 			GetEtherNetIPNativeSettings();
 		}
