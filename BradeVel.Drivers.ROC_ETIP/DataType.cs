@@ -377,24 +377,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 				DataRow StructureMemberRow = m_DataTypeMembersTable.NewRow();
 				StructureMemberRow["Name"] = StructureMember.m_strName;
 				// m_usDataType is an index into m_stDataTypeList.
-				string m = m_IOIFile.m_stDataTypeList[StructureMember.m_usDataType].m_strName;
-				// ネストが構造体と配列の場合
-				if (StructureMember.m_ulDimension0 > 0)
-				{
-					// The member text is built as "Type[d0,d1,d2]", and a dimension is only
-					// written when every earlier dimension is nonzero.
-					m += "[" + StructureMember.m_ulDimension0;
-					if (StructureMember.m_ulDimension1 > 0)
-					{
-						m += "," + StructureMember.m_ulDimension1;
-						if (StructureMember.m_ulDimension2 > 0)
-						{
-							m += "," + StructureMember.m_ulDimension2;
-						}
-					}
-					m += "]";
-				}
-				StructureMemberRow["Data Type"] = m;
+				StructureMemberRow["Data Type"] = m_IOIFile.JoinDataType(StructureMember.m_usDataType,
+					StructureMember.m_ulDimension0, StructureMember.m_ulDimension1, StructureMember.m_ulDimension2);
 				m_DataTypeMembersTable.Rows.Add(StructureMemberRow);
 
 				// 標準型（LOGIX,INTEGER,PLCDate,MESSAGE,BIT_ARRAY）選択時

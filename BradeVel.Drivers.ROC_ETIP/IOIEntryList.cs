@@ -112,20 +112,8 @@ namespace BradeVel.Drivers.ROC_ETIP
 			foreach (IOIEntry stIOIEntry in m_Tags)
 			{
 				// The data type is shown as DataType shows members: "Type[d0,d1,d2]"
-				string strDataType = m_IOIFile.m_stDataTypeList[stIOIEntry.m_usDataType].m_strName;
-				if (stIOIEntry.m_ulDimension0 > 0)
-				{
-					strDataType += "[" + stIOIEntry.m_ulDimension0;
-					if (stIOIEntry.m_ulDimension1 > 0)
-					{
-						strDataType += "," + stIOIEntry.m_ulDimension1;
-						if (stIOIEntry.m_ulDimension2 > 0)
-						{
-							strDataType += "," + stIOIEntry.m_ulDimension2;
-						}
-					}
-					strDataType += "]";
-				}
+				string strDataType = m_IOIFile.JoinDataType(stIOIEntry.m_usDataType,
+					stIOIEntry.m_ulDimension0, stIOIEntry.m_ulDimension1, stIOIEntry.m_ulDimension2);
 				lvTags.Items.Add(new ListViewItem(new string[] { stIOIEntry.m_strTagName, strDataType }));
 			}
 		}

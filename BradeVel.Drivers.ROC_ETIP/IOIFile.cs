@@ -1046,6 +1046,31 @@ namespace BradeVel.Drivers.ROC_ETIP
 			return true;
 		}
 
+		/// <summary>
+		/// Method to write a Data Type with its dimensions, the form SplitDataType reads.
+		/// </summary>
+		/// <param name="DataTypeIndex">The index of the Data Type.</param>
+		/// <returns>The text "Type[d0,d1,d2]"; a dimension is only written when every earlier
+		/// dimension is nonzero, and "Type" alone when dimension 0 is.</returns>
+		public string JoinDataType(int DataTypeIndex, uint ulDim0, uint ulDim1, uint ulDim2)
+		{
+			string m = m_stDataTypeList[DataTypeIndex].m_strName;
+			if (ulDim0 > 0)
+			{
+				m += "[" + ulDim0;
+				if (ulDim1 > 0)
+				{
+					m += "," + ulDim1;
+					if (ulDim2 > 0)
+					{
+						m += "," + ulDim2;
+					}
+				}
+				m += "]";
+			}
+			return m;
+		}
+
         public string SplitDataType(string strDataType, out uint ulDim0, out uint ulDim1, out uint ulDim2)
         {
             ulDim0 = 0;
